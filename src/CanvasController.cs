@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CanvasController : MonoBehaviour
+{
+
+	void Start ()
+    {
+	
+	}
+
+    void Update()
+    {
+   
+    }
+}
