@@ -16,6 +16,8 @@ public class AdvertiseService:MonoBehaviour
     public static bool FiveRes;
     public static bool DobleExp;
 
+    static AdvertiseService instance;
+
     public void onRewardedVideoClosed()
     {
     }
@@ -64,10 +66,18 @@ public class AdvertiseService:MonoBehaviour
     // Use this for initialization
     void Start()
     {
-      
+        instance = this;
     }
 
+    /// <summary>
+    /// Shows the rewarded video when it is ready; a finished video pays the flags.
+    /// </summary>
     public static void Show()
     {
+        if (Advertisement.IsReady("rewardedVideo"))
+        {
+            var options = new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) instance.onRewardedVideoFinished(1, "rewardedVideo"); } };
+            Advertisement.Show("rewardedVideo", options);
+        }
     }
 }
