@@ -134,6 +134,9 @@ public class CraftController : MonoBehaviour {
 		woodEx = false;
 		stoneEx = false;
 		metallEx = false;
+		woodIds.Clear ();
+		stoneIds.Clear ();
+		metallIds.Clear ();
 
 		// Recipes 0 and 1 use hard-coded costs rather than the wood, stone and metall fields of
 		// the item.

@@ -2,6 +2,7 @@ using System.Linq;
 using SmartLocalization;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,6 +16,8 @@ public abstract class SceneTest
         PlayerPrefs.DeleteAll();
         LanguageManager.Instance.ChangeLanguage("en");
         Advertisement.result = ShowResult.Finished;
+        Application.loadedLevelName = "";
+        AdvertiseService.OpenBag = AdvertiseService.FiveRes = AdvertiseService.DobleExp = false;
     }
 
     /// <summary>The arena's scene after its first frame.</summary>
@@ -34,6 +37,45 @@ public abstract class SceneTest
         inventory.amoMenuSlot.slots = new[] { new AmoSlot(), new AmoSlot(), new AmoSlot() };
         inventory.amoMenuSlot.gameObject.SetActive(true);
         return inventory;
+    }
+
+    /// <summary>The menu's scene with the armory, before its first frame.</summary>
+    protected static ArmoryController Armory()
+    {
+        InventoryController inventory = Menu();
+        GameObject armoryObject = Program.Make("Armory", null, typeof(ArmoryController));
+        var armory = armoryObject.GetComponent<ArmoryController>();
+        armory.inventory = inventory;
+        armory.player = inventory.amoMenuSlot;
+        armory.database = GameObject.FindGameObjectWithTag("ItemDatabase").GetComponent<ItemDatabase>();
+        armory.openLayers = Enumerable.Range(0, 9).Select(i => Program.Make("Lock" + i, armoryObject)).ToArray();
+        armory.armoryLayer = Program.Make("ArmoryLayer", armoryObject);
+        armory.armoryLayer.SetActive(false);
+        armory.stoneField = Program.Make("StoneField", armoryObject);
+        armory.metallField = Program.Make("MetallField", armoryObject);
+        armory.leftButton = Program.Make("Left", armoryObject);
+        armory.rightButton = Program.Make("Right", armoryObject);
+        armory.popupObj = Program.Make("PopupBack", armoryObject);
+        armory.popup = Program.Make("Popup", armoryObject);
+        Program.Make("Icon", armory.popup, typeof(Image));
+        Program.Make("Name", armory.popup, typeof(Text));
+        Program.Make("Stat", armory.popup, typeof(Text));
+        armory.buyText = Program.Make("Text", Program.Make("Buy", armory.popup), typeof(Text)).GetComponent<Text>();
+        armory.buyForReal = Program.Make("BuyForReal", armory.popup);
+        armory.expBar = Program.Make("ExpBar", armoryObject, typeof(ExpBar)).GetComponent<ExpBar>();
+        armory.expBar.bar = Program.Make("Bar", armory.expBar.gameObject, typeof(Image)).GetComponent<Image>();
+        armory.expBar.levelText = Program.Make("Level", armory.expBar.gameObject, typeof(Text)).GetComponent<Text>();
+        armory.levelText = Program.Make("Level", armoryObject, typeof(Text)).GetComponent<Text>();
+        armory.pointsText = Program.Make("Points", armoryObject, typeof(Text)).GetComponent<Text>();
+        armory.LevelSteps = new float[] { 100, 200, 300, 400, 500, 600, 700, 800, 900 };
+        armoryObject.SetActive(true);
+        return armory;
+    }
+
+    protected static void Put(InventoryController inventory, int slot, int itemId, int value)
+    {
+        inventory.Item[slot] = GameObject.FindGameObjectWithTag("ItemDatabase").GetComponent<ItemDatabase>().GetItem(itemId);
+        inventory.Item[slot].itemValue = value;
     }
 
     protected static string[] Held(InventoryController inventory, int itemId) =>
