@@ -41,6 +41,9 @@ public class BuildingModelController : MonoBehaviour
             // changing canBuild.
             if(!buildIt)
             {
+                // Red unless all four rays below hit the Arena.
+                nPlayer.canBuild = false;
+                rnd.material.color = Color.red;
                 RaycastHit hitOne;
                 // chekPoinsts needs at least four entries.
                 if (Physics.Raycast(chekPoinsts[0].position, Vector3.down, out hitOne, 0.75f))

@@ -72,6 +72,42 @@ public abstract class SceneTest
         return armory;
     }
 
+    /// <summary>A player with its shot point, hp bar and animated model; "me" is the local one.</summary>
+    protected static NetworkPlayer Player(string name, Vector3 position)
+    {
+        GameObject body = Program.Make(name, null, typeof(NetworkPlayer), typeof(PhotonView), typeof(BoxCollider));
+        body.tag = "Player";
+        body.transform.position = position;
+        var player = body.GetComponent<NetworkPlayer>();
+        player.damage = 25;
+        player.formId = 3;
+        player.shotPoint = Program.Make("ShotPoint", body).transform;
+        player.shotPoint.localPosition = new Vector3(0, 0, 1);
+        player.hpBar = Program.Make("HpBar", body, typeof(CameraLookRotation)).GetComponent<CameraLookRotation>();
+        player.hpBar.hpbar = Program.Make("Fill", player.hpBar.gameObject, typeof(Image)).GetComponent<Image>();
+        Program.Make("Model", body, typeof(AnimatorRef));
+        body.SetActive(true);
+        return player;
+    }
+
+    /// <summary>The Arrow prefab, inactive, with its collider off.</summary>
+    protected static void ArrowPrefab()
+    {
+        GameObject arrow = Program.Make("Arrow", null, typeof(PhotonView), typeof(ArrowController), typeof(Rigidbody), typeof(BoxCollider));
+        arrow.GetComponent<BoxCollider>().enabled = false;
+        arrow.GetComponent<ArrowController>().halo = Program.Make("Halo", arrow);
+    }
+
+    /// <summary>A building preview of that controller, with a renderer, a disabled BuildingId and disabled colliders.</summary>
+    protected static T Building<T>() where T : MonoBehaviour
+    {
+        GameObject building = Program.Make(typeof(T).Name, null, typeof(BuildingId), typeof(BoxCollider), typeof(PhotonView), typeof(T));
+        building.GetComponent<BuildingId>().enabled = false;
+        building.GetComponent<BoxCollider>().enabled = false;
+        Program.Make("Model", building, typeof(Renderer));
+        return building.GetComponent<T>();
+    }
+
     protected static void Put(InventoryController inventory, int slot, int itemId, int value)
     {
         inventory.Item[slot] = GameObject.FindGameObjectWithTag("ItemDatabase").GetComponent<ItemDatabase>().GetItem(itemId);
@@ -80,4 +116,13 @@ public abstract class SceneTest
 
     protected static string[] Held(InventoryController inventory, int itemId) =>
         inventory.Item.Select((item, slot) => item.itemId == itemId ? slot + ":" + item.itemValue : null).Where(s => s != null).ToArray();
+}
+
+/// <summary>A beast that takes damage over the network.</summary>
+public class Beast : MonoBehaviour
+{
+    public float damage;
+
+    [PunRPC]
+    void OnDamageReceived(float damage, int formId) => this.damage += damage;
 }
