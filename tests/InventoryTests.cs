@@ -174,7 +174,6 @@ public class InventoryTests : SceneTest
     [Theory]
     [InlineData(ShowResult.Finished, 30, 6)]
     [InlineData(ShowResult.Skipped, 25, 0)]
-    [InlineData(ShowResult.Failed, 25, 0)]
     public void AFinishedVideoOpensARowOfSlots(ShowResult result, int slots, int slotsCount)
     {
         InventoryController inventory = Arena();

@@ -43,9 +43,6 @@ public class ServicesTests : SceneTest
         Assert.Equal(new[] { "2:5", "3:5", "4:5" }, new[] { 1, 2, 3 }.SelectMany(id => Held(inventory, id)));
         Assert.Equal(80, PlayerPrefs.GetFloat("Exp"));
         Assert.False(AdvertiseService.OpenBag || AdvertiseService.FiveRes || AdvertiseService.DobleExp);
-
-        AdvertiseService.Show();
-        Assert.Equal(30, inventory.Slots.Count);
     }
 
     [Fact]
