@@ -5,25 +5,26 @@ using Xunit;
 
 public class CraftAndHotBarTests : SceneTest
 {
+    static CraftController Craft => GameObject.FindGameObjectWithTag("ItemDatabase").GetComponent<CraftController>();
+
     [Fact]
     public void ASwordIsMadeOverThreeSecondsFromTheHeldResources()
     {
         InventoryController inventory = Arena();
-        var craft = GameObject.FindGameObjectWithTag("ItemDatabase").GetComponent<CraftController>();
         Put(inventory, 2, 1, 60);
         Put(inventory, 3, 1, 80);
         Put(inventory, 4, 3, 100);
         Put(inventory, 5, 1, 100);
         Put(inventory, 6, 3, 100);
 
-        craft.MakingButt(0);
-        craft.MakingButt(0);
-        Assert.True(craft.makingBar.activeSelf);
+        Craft.MakingButt(0);
+        Craft.MakingButt(0);
+        Assert.True(Craft.makingBar.activeSelf);
         Loop.Run(1.5f);
-        Assert.Equal(0.5f, craft.makingProgress.fillAmount, 0.01f);
+        Assert.Equal(0.5f, Craft.makingProgress.fillAmount, 0.01f);
         Loop.Run(1.5f);
 
-        Assert.False(craft.makingBar.activeSelf);
+        Assert.False(Craft.makingBar.activeSelf);
         Assert.Equal(new[] { "3:40", "5:100" }, Held(inventory, 1));
         Assert.Equal(new[] { "6:100" }, Held(inventory, 3));
         Assert.Equal(new[] { "2:1" }, Held(inventory, 6));
@@ -33,18 +34,17 @@ public class CraftAndHotBarTests : SceneTest
     public void TooFewResourcesSpendNothingAndLeaveNoStaleSlots()
     {
         InventoryController inventory = Arena();
-        var craft = GameObject.FindGameObjectWithTag("ItemDatabase").GetComponent<CraftController>();
         Put(inventory, 2, 1, 90);
         Put(inventory, 3, 3, 100);
 
-        craft.MakingButt(0);
-        Assert.False(craft.makingBar.activeSelf);
+        Craft.MakingButt(0);
+        Assert.False(Craft.makingBar.activeSelf);
         Loop.Run(3);
         Assert.Equal(new[] { "2:90" }, Held(inventory, 1));
 
         Put(inventory, 2, 2, 50);
         Put(inventory, 4, 1, 100);
-        craft.MakingButt(0);
+        Craft.MakingButt(0);
         Loop.Run(3);
         Assert.Equal(new[] { "2:50" }, Held(inventory, 2));
         Assert.Empty(Held(inventory, 1));
@@ -54,11 +54,10 @@ public class CraftAndHotBarTests : SceneTest
     public void MakingMeatCooksOneRawMeat()
     {
         InventoryController inventory = Arena();
-        var craft = GameObject.FindGameObjectWithTag("ItemDatabase").GetComponent<CraftController>();
         Put(inventory, 2, 5, 2);
         Put(inventory, 3, 1, 10);
 
-        craft.MakingMeat();
+        Craft.MakingMeat();
         Assert.Equal(new[] { "2:1" }, Held(inventory, 5));
         Loop.Run(3);
         Assert.Equal(new[] { "3:5" }, Held(inventory, 1));

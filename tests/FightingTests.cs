@@ -11,13 +11,20 @@ public class FightingTests : SceneTest
         return GameObject.Find("Arrow");
     }
 
-    [Fact]
-    public void AnArrowCarriesTheShootersDamageAndHurtsTheHitPlayer()
+    /// <summary>Me and an enemy 10 ahead, with the Arrow prefab, after the first frame.</summary>
+    static (NetworkPlayer, NetworkPlayer) Duel()
     {
         NetworkPlayer me = Player("me", new Vector3(0, 0, 0));
         NetworkPlayer enemy = Player("enemy", new Vector3(0, 0, 10));
         ArrowPrefab();
         Loop.Step();
+        return (me, enemy);
+    }
+
+    [Fact]
+    public void AnArrowCarriesTheShootersDamageAndHurtsTheHitPlayer()
+    {
+        (NetworkPlayer me, NetworkPlayer enemy) = Duel();
 
         GameObject arrow = Shoot(me);
         Assert.Equal((25f, 3), (arrow.GetComponent<ArrowController>().damage, arrow.GetComponent<ArrowController>().formId));
@@ -65,10 +72,7 @@ public class FightingTests : SceneTest
     [Fact]
     public void OnlyTheOwnersCopyShootsAndHits()
     {
-        NetworkPlayer me = Player("me", new Vector3(0, 0, 0));
-        NetworkPlayer enemy = Player("enemy", new Vector3(0, 0, 10));
-        ArrowPrefab();
-        Loop.Step();
+        (NetworkPlayer me, NetworkPlayer enemy) = Duel();
 
         GameObject arrow = Shoot(me);
         arrow.GetComponent<PhotonView>().isMine = false;
