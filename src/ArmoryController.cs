@@ -64,7 +64,7 @@ public class ArmoryController : MonoBehaviour
         {
             openLayers[i].SetActive(false);
         }
-        Points = ZPlayerPrefs.GetFloat("Points", 111222334);
+        Points = ZPlayerPrefs.GetFloat("Points", 0);
         levelText.text = Level.ToString();
         pointsText.text = "" + (int)Points;
         // The bar is only updated below rank 10.

@@ -158,6 +158,9 @@ public class CraftController : MonoBehaviour {
 		else
 		if( id + 6 == 8 || id + 6 == 9|| id + 6 == 10|| id + 6 == 11 )
 		{
+			woodNeed = itemRecepts[id].wood;
+			stoneNeed = itemRecepts[id].stone;
+			metallNeed = itemRecepts[id].metall;
 		}
 		else
 		{

@@ -131,7 +131,8 @@ public class InventoryController : MonoBehaviour {
 		GIFT.SetActive (false);
 		// The gift is 10 of item 16; idSlotUpdate must then point at the slot that received it.
 		AddItem (16, 10) ;
-		ZPlayerPrefs.SetInt ("FirstOpenInv", 0);
+		if( !isFull )
+			ZPlayerPrefs.SetInt ("FirstOpenInv", 0);
 		Slots [idSlotUpdate].GetComponent<SlotScript>().SlotUpdate();
 	}
 
@@ -400,6 +401,9 @@ public class InventoryController : MonoBehaviour {
 
 	public int idSlotUpdate ;
 
+	// The arena pop-up of the last AddItem.
+	GameObject itemUp ;
+
 	/// <summary>
 	/// Stacks Craft and Food items up to 10 on the first matching stack that is not full, and
 	/// spills the rest into an empty slot.
@@ -459,6 +463,11 @@ public class InventoryController : MonoBehaviour {
 					break;
 				}
 
+				else if( i == Item.Count - 1 )
+				{
+					addItemAtEmptySlot( item , value ) ;
+				}
+
 				
 			}
 
@@ -482,6 +491,7 @@ public class InventoryController : MonoBehaviour {
 
 	public void AddItem ( int id , int value )
 	{
+		isFull = false ;
 				
 		for (int i = 0; i < database.items.Count; i++) 
 		{
@@ -493,7 +503,7 @@ public class InventoryController : MonoBehaviour {
 
 				if( !menuInventory )
 				{
-					GameObject itemUp = (GameObject)Instantiate( upItemPrefab ) ;
+					itemUp = (GameObject)Instantiate( upItemPrefab ) ;
 					itemUp.transform.SetParent( mainCanvas ) ;
 					itemUp.gameObject.GetComponent<RectTransform>().localPosition = new Vector3( 0 , 50 , 0 ) ;
 
@@ -549,6 +559,10 @@ public class InventoryController : MonoBehaviour {
 						if( i == Item.Count - 1 )
 						{
 							print ( "huilo" ) ;
+							// The item is dropped, so it is not shown as received.
+							isFull = true ;
+							if( !menuInventory )
+								Destroy( itemUp ) ;
 						}
 					} 
 

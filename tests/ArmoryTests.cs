@@ -38,6 +38,11 @@ public class ArmoryTests : SceneTest
 
         armory.OnOpenItem(0);
         Assert.False(armory.buyText.transform.parent.gameObject.activeSelf);
+
+        armory.OnOpenItem(6);
+        armory.OpenItem();
+        Assert.Equal("0", armory.pointsText.text);
+        Assert.Empty(Held(armory.inventory, 6));
     }
 
     [Fact]

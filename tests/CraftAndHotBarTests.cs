@@ -28,6 +28,11 @@ public class CraftAndHotBarTests : SceneTest
         Assert.Equal(new[] { "3:40", "5:100" }, Held(inventory, 1));
         Assert.Equal(new[] { "6:100" }, Held(inventory, 3));
         Assert.Equal(new[] { "2:1" }, Held(inventory, 6));
+
+        Craft.MakingButt(2);
+        Loop.Run(3);
+        Assert.Equal(new[] { "3:10", "5:100" }, Held(inventory, 1));
+        Assert.Single(Held(inventory, 8));
     }
 
     [Fact]

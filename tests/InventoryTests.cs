@@ -169,6 +169,17 @@ public class InventoryTests : SceneTest
         Assert.False(inventory.GIFT.activeSelf);
         inventory.OnGiveGift();
         Assert.True(inventory.giftIcons[1].activeSelf);
+
+        Loop.Clear();
+        PlayerPrefs.SetInt("FirstOpenInv", 1);
+        inventory = Arena();
+        for (int slot = 0; slot < 25; slot++)
+            Put(inventory, slot, 1, 10);
+        int popUps = inventory.mainCanvas.childCount;
+        inventory.OnCloseGift();
+        Assert.Empty(Held(inventory, 16));
+        Assert.Equal(popUps, inventory.mainCanvas.childCount);
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstOpenInv"));
     }
 
     [Theory]
