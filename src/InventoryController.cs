@@ -331,17 +331,13 @@ public class InventoryController : MonoBehaviour {
 	{
 		if (draggingItem) {
 
-			Vector3 mousePos = Input.mousePosition ;
-
-			
 			var scale = Canvas.localScale ;
 			// Converts the screen pointer into canvas-local units by dividing by the canvas scale,
 			// so the icon follows the finger at any resolution.
 			var delta = Input.mousePosition - Canvas.localPosition;
-			var res = new Vector3(delta.x,delta.y,delta.z) / scale.x;
 			
 			
-			dragtItemGameObject.GetComponent<RectTransform>().localPosition  = new Vector3( res.x , res.y , res.z );
+			dragtItemGameObject.GetComponent<RectTransform>().localPosition  = delta / scale.x;
 			
 		}
 	}
@@ -505,15 +501,15 @@ public class InventoryController : MonoBehaviour {
 				{
 					itemUp = (GameObject)Instantiate( upItemPrefab ) ;
 					itemUp.transform.SetParent( mainCanvas ) ;
-					itemUp.gameObject.GetComponent<RectTransform>().localPosition = new Vector3( 0 , 50 , 0 ) ;
+					itemUp.GetComponent<RectTransform>().localPosition = new Vector3( 0 , 50 , 0 ) ;
 
-					itemUp.gameObject.GetComponent<Image>().sprite = item.itemIcon ;
+					itemUp.GetComponent<Image>().sprite = item.itemIcon ;
 
 
 					if( value > 1 ) 
 					{
-						itemUp.gameObject.transform.GetChild( 0 ).GetComponent<Text>().enabled = true ;
-						itemUp.gameObject.transform.GetChild( 0 ).GetComponent<Text>().text = value.ToString() ;
+						itemUp.transform.GetChild( 0 ).GetComponent<Text>().enabled = true ;
+						itemUp.transform.GetChild( 0 ).GetComponent<Text>().text = value.ToString() ;
 					}
 				}
 				// Ammo, Craft, Food, axe and pick go through stacking; other types always take an

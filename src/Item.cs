@@ -1,4 +1,3 @@
-using System ;
 using UnityEngine ;
 using UnityEngine.UI ;
 
@@ -31,7 +30,7 @@ public class Item
 		itemValue = value ;
 		itemType = type ;
 		// The icon is loaded from a Resources sprite with the same name as the item.
-		itemIcon = Resources.Load<Sprite> ( String.Empty + name ) ;
+		itemIcon = Resources.Load<Sprite> ( name ) ;
 		
 		wood = woodPrice ;
 		stone = stonePrice ;
