@@ -196,43 +196,39 @@ public class InventoryController : MonoBehaviour {
 
 				Item.Add( new Item() ) ;
 
-				// The condition is always true, so every slot is placed.
-				if( true)
+				slot.transform.SetParent( pages[idPage].transform );
+				slot.transform.SetAsFirstSibling() ;
+				slot.GetComponent<RectTransform>().localScale = new Vector3( 1f , 1f , 1f ) ;
+
+				slot.name = "slot" + i + "." + v;
+				slotName = i ;
+				slot.GetComponent<RectTransform>().localPosition = new Vector3( x , y , 0f );	
+
+				x += 63 ;
+
+				if( v == 4 ) 
 				{
-					slot.transform.SetParent( pages[idPage].transform );
-					slot.transform.SetAsFirstSibling() ;
-					slot.GetComponent<RectTransform>().localScale = new Vector3( 1f , 1f , 1f ) ;
+					x = - 107 ;
 
-					slot.name = "slot" + i + "." + v;
-					slotName = i ;
-					slot.GetComponent<RectTransform>().localPosition = new Vector3( x , y , 0f );	
-
-					x += 63 ;
-
-					if( v == 4 ) 
+					if( i == 4 )
 					{
-						x = - 107 ;
-
-						if( i == 4 )
+						if(!nextPage) 
 						{
-							if(!nextPage) 
-							{
-								y = 117 ;
-								idPage = 1 ;
-								nextPage = true ;
-							}
+							y = 117 ;
+							idPage = 1 ;
+							nextPage = true ;
 						}
-
-						else
-						{
-							y -= 63 ;
-						}
-
-						
 					}
 
-					slotamount++ ;
+					else
+					{
+						y -= 63 ;
+					}
+
+					
 				}
+
+				slotamount++ ;
 			}
 		}
 
