@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class AnimatorRef : MonoBehaviour
 {
-    PlayerMoveController troller;
+    PlayerMoveController moveController;
     NetworkPlayer network;
 
 	void Start ()
     {
         network = GetComponentInParent<NetworkPlayer>();
-        troller = GetComponentInParent<PlayerMoveController>();
+        moveController = GetComponentInParent<PlayerMoveController>();
 	}
 
     public void Jump()

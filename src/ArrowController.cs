@@ -5,7 +5,7 @@ public class ArrowController : Photon.MonoBehaviour
 {
 
     Rigidbody rb;
-    Collider llider;
+    Collider arrowCollider;
     public int formId;
 
     public float damage;
@@ -14,7 +14,7 @@ public class ArrowController : Photon.MonoBehaviour
 	void Start ()
     {
         rb = GetComponent<Rigidbody>();
-        llider = GetComponent<Collider>();
+        arrowCollider = GetComponent<Collider>();
         // The collider is switched on 0.05 s after Start, so the arrow cannot collide in its first
         // moments.
         StartCoroutine(StartActive());
@@ -61,7 +61,7 @@ public class ArrowController : Photon.MonoBehaviour
     {
         yield return new WaitForSeconds(0.05f);
 
-        llider.enabled = true;
+        arrowCollider.enabled = true;
     }
 
     IEnumerator DestroyArr()
